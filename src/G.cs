@@ -1,0 +1,19 @@
+using UnityEngine;
+
+//This script is for different movement based on
+//axis.
+class G
+{
+
+    public static void Movement(Rigidbody rigid, Vector2 direction, float speed)
+    {
+        // Maps the 2D direction onto the ground plane, with y becoming z. Normalizing makes speed
+        // alone set the force.
+        Vector2 enemyPos = direction.normalized * speed;
+        rigid.AddForce(new Vector3(enemyPos.x, 0, enemyPos.y));
+    }
+    public static void Movement(Rigidbody rigid, Vector3 direction, float speed)
+    {
+        rigid.AddForce(direction.normalized * speed);
+    }
+}
