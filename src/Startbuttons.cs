@@ -23,5 +23,6 @@ public class Startbuttons : MonoBehaviour
 	
 	public void Closegame ()
     {
+        Application.Quit();
     }
 }

@@ -98,6 +98,13 @@ public class GameTests
     }
 
     [Fact]
+    public void ClosegameQuits()
+    {
+        Program.Command("press Closegame");
+        Assert.True(Engine.Quit);
+    }
+
+    [Fact]
     public void TheGameQuitsAtZeroCoins()
     {
         var log = new StringWriter();
