@@ -15,6 +15,7 @@ public class GameTests
     static string Text(string name) => Find(name).GetComponent<Text>().text;
     static float ManaBar() => ((RectTransform)Find("Mana bar").transform).rect.width;
     static List<GameObject> Enemies() => Engine.Live.Where(g => g.name == "Enemy(Clone)").ToList();
+    static List<Vector3> SpawnPoints() => Engine.Live.Where(g => g.name == "Spawn point").Select(g => g.transform.position).ToList();
     static void Near(Vector3 want, Vector3 got) => Assert.True((want - got).magnitude < 0.05f, got + " is not near " + want);
 
     [Fact]
@@ -22,9 +23,8 @@ public class GameTests
     {
         Assert.Null(Program.Command("press Startgame"));
         Assert.DoesNotContain(Engine.Live, g => g.name == "Stats");
-        var points = Engine.Live.Where(g => g.name == "Spawn point").Select(g => g.transform.position).ToList();
         Assert.InRange(Enemies().Count, 1, 2);
-        Assert.All(Enemies(), e => Assert.Contains(e.transform.position, points));
+        Assert.All(Enemies(), e => Assert.Contains(e.transform.position, SpawnPoints()));
     }
 
     [Fact]
@@ -63,7 +63,6 @@ public class GameTests
     public void EnemiesComeInBatchesChaseThePlayerFaceTheCameraAndCostCoinsOnHit()
     {
         Program.Command("press Startgame");
-        var points = Engine.Live.Where(g => g.name == "Spawn point").Select(g => g.transform.position).ToList();
         var seen = new HashSet<GameObject>();
         int batches = 0;
         for (int frame = 0; frame < 350; frame++, Engine.Frame())
@@ -72,7 +71,7 @@ public class GameTests
             if (batch.Count == 0) continue;
             batches++;
             Assert.InRange(batch.Count, 1, 2);
-            Assert.All(batch, e => Assert.Contains(e.transform.position, points));
+            Assert.All(batch, e => Assert.Contains(e.transform.position, SpawnPoints()));
         }
         Assert.Equal(2, batches);
         int hits = seen.Count(e => !Engine.Live.Contains(e));
