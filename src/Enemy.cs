@@ -12,8 +12,8 @@ public class Enemy : MonoBehaviour
         rb = GetComponent<Rigidbody>();
     }
 
-    // Update is called once per frame
-    void Update()
+    // FixedUpdate is called once per physics step
+    void FixedUpdate()
     {
         var p = GameManager.Player.transform.position;
         var v = new Vector2(p.x - transform.position.x, p.z - transform.position.z);

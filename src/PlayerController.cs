@@ -16,7 +16,8 @@ public class PlayerController : MonoBehaviour
         walkingPosition = new Vector2(transform.position.x, transform.position.z);
     }
 
-    void Update()
+    // Forces are added once per physics step, whatever the frame rate.
+    void FixedUpdate()
     {
         Vector2 movement = new Vector2(walkingPosition.x - transform.position.x, walkingPosition.y - transform.position.z);
 

@@ -25,6 +25,10 @@ public class GameTests
         Assert.DoesNotContain(Engine.Live, g => g.name == "Stats");
         Assert.InRange(Enemies().Count, 1, 2);
         Assert.All(Enemies(), e => Assert.Contains(e.transform.position, SpawnPoints()));
+        // At 100 frames a second they still chase at no more than 2 units a second.
+        Engine.FrameTime = 0.01f;
+        Program.Command("wait 0.5");
+        Assert.All(Enemies(), e => Assert.InRange(e.GetComponent<Rigidbody>().velocity.magnitude, 1, 2));
     }
 
     [Fact]
@@ -57,6 +61,11 @@ public class GameTests
         Program.Command("wait 4");
         Near(new Vector3(0, 0, -2), Find("Beacon").transform.position);
         Near(new Vector3(0, 0, -2), Find("Player").transform.position);
+        // At 100 frames a second the player still walks at no more than 5 units a second.
+        Engine.FrameTime = 0.01f;
+        Program.Command("click 500 400");
+        Program.Command("wait 0.6");
+        Assert.InRange(Find("Player").GetComponent<Rigidbody>().velocity.magnitude, 4, 5);
     }
 
     [Fact]

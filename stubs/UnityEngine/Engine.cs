@@ -12,6 +12,9 @@ namespace UnityEngine
     public static class Engine
     {
         public const float Step = 0.02f;
+        // A frame's length; physics keeps its fixed Step, so a frame runs the steps that are due.
+        public static float FrameTime;
+        internal static float DeltaTime;
         const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
         class Routine
@@ -26,7 +29,7 @@ namespace UnityEngine
         static readonly List<Routine> routines = new List<Routine>();
         static readonly HashSet<(Rigidbody, Rigidbody)> touching = new HashSet<(Rigidbody, Rigidbody)>();
         static Action[] buildList;
-        static double time;
+        static double time, physicsTime;
 
         public static bool Quit { get; internal set; }
         public static IEnumerable<GameObject> Live => live;
@@ -53,7 +56,8 @@ namespace UnityEngine
             started.Clear();
             routines.Clear();
             touching.Clear();
-            time = 0;
+            time = physicsTime = 0;
+            FrameTime = Step;
             Quit = false;
             buildList = scenes;
             LoadScene(0);
@@ -66,26 +70,30 @@ namespace UnityEngine
             return component;
         }
 
-        // One frame: Start for behaviours that have not had it, in the order their objects were
-        // made, then the physics step, Update, and the coroutines that are due.
+        // One frame: FixedUpdate and the physics step as often as due, then Start for behaviours that
+        // have not had it, in the order their objects were made, Update, and the coroutines.
         public static void Frame()
         {
+            for (DeltaTime = Step; physicsTime <= time; physicsTime += Step)
+            {
+                Each("FixedUpdate");
+                Physics();
+            }
             List<MonoBehaviour> fresh;
             while ((fresh = Behaviours().Where(b => !started.Contains(b)).ToList()).Count > 0)
                 foreach (var b in fresh)
                     if (b.gameObject.live && started.Add(b)) Send(b, "Start");
-            Physics();
-            foreach (var b in Behaviours().ToList())
-                if (b.gameObject.live) Send(b, "Update");
+            DeltaTime = FrameTime;
+            Each("Update");
             foreach (var r in routines.ToList())
                 if (routines.Contains(r) && time >= r.at) Resume(r);
-            time += Step;
+            time += FrameTime;
             Array.Clear(Input.down);
         }
 
         public static void Wait(float seconds)
         {
-            for (int i = (int)Math.Round(seconds / Step); i > 0 && !Quit; i--) Frame();
+            for (int i = (int)Math.Round(seconds / FrameTime); i > 0 && !Quit; i--) Frame();
         }
 
         // A mouse press at a screen pixel, seen by the frame that it runs.
@@ -144,6 +152,12 @@ namespace UnityEngine
         {
             if (!r.steps.MoveNext()) routines.Remove(r);
             else r.at = time + (r.steps.Current is WaitForSeconds w ? w.seconds : 0);
+        }
+
+        static void Each(string message)
+        {
+            foreach (var b in Behaviours().ToList())
+                if (b.gameObject.live && started.Contains(b)) Send(b, message);
         }
 
         static IEnumerable<MonoBehaviour> Behaviours() => live.SelectMany(g => g.components.OfType<MonoBehaviour>());

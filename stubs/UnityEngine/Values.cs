@@ -77,7 +77,7 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float deltaTime => Engine.Step;
+        public static float deltaTime => Engine.DeltaTime;
     }
 
     public static class Debug
