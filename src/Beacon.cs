@@ -27,4 +27,9 @@ public class Beacon : MonoBehaviour, MouseSubscriber
     {
         InputManager.Subscribe(this);
     }
+
+    void OnDestroy()
+    {
+        InputManager.Unsubscribe(this);
+    }
 }

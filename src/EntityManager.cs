@@ -54,12 +54,12 @@ public class EntityManager : MonoBehaviour
     void Start()
     {
         spawnCode = SpawnSequence();
-        // The first batch spawns at once, before the singleton check below runs.
-        StartCoroutine(spawnCode);
         if (_instance == null)
         {
             _instance = this;
             DontDestroyOnLoad(gameObject);
+            // Only the surviving instance spawns, its first batch at once.
+            StartCoroutine(spawnCode);
         }
         else
         {
@@ -68,7 +68,7 @@ public class EntityManager : MonoBehaviour
     }
     private void OnDestroy()
     {
-        // Stops this object's own sequence, including on a duplicate that destroyed itself.
+        // Stops this object's own sequence.
         StopCoroutine(spawnCode);
     }
     public static void DestroyAll()

@@ -77,13 +77,12 @@ public class GameManager : MonoBehaviour
         {
             _instance = this;
             DontDestroyOnLoad(gameObject);
+            Mana = 0;
         }
         else
         {
             Destroy(gameObject);
         }
-
-        Mana = 0;
     }
 
     public static PlayerController Player

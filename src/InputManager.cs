@@ -47,6 +47,11 @@ public class InputManager : MonoBehaviour
         _instance.mouseSubscribers.Add(subscriber);
     }
 
+    public static void Unsubscribe(MouseSubscriber subscriber)
+    {
+        _instance.mouseSubscribers.Remove(subscriber);
+    }
+
     private void MouseUpdate()
     {
         if (mouseSubscribers.Count != 0)
