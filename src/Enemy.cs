@@ -24,7 +24,7 @@ public class Enemy : MonoBehaviour
             var m = v.magnitude;
             v /= m;
             // Within one unit, speed shrinks with distance: 0.5 units away gives 5 instead of 10.
-            G.Movement(rb, v, enemySpeed * Mathf.Min(m, 1f));
+            MovementHelper.Movement(rb, v, enemySpeed * Mathf.Min(m, 1f));
         }
     }
 

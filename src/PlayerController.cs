@@ -28,7 +28,7 @@ public class PlayerController : MonoBehaviour
 
             // The force tapers within one unit of the target, e.g. 0.5 units away gives half
             // speed.
-            G.Movement(rb, movement, playerSpeed * Mathf.Min(remainingDistance, 1f));
+            MovementHelper.Movement(rb, movement, playerSpeed * Mathf.Min(remainingDistance, 1f));
         }
 
         // At 0.05 per second, the bar fills in 20 seconds.
