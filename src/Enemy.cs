@@ -15,16 +15,16 @@ public class Enemy : MonoBehaviour
     // FixedUpdate is called once per physics step
     void FixedUpdate()
     {
-        var p = GameManager.Player.transform.position;
-        var v = new Vector2(p.x - transform.position.x, p.z - transform.position.z);
+        var playerPosition = GameManager.Player.transform.position;
+        var movement = new Vector2(playerPosition.x - transform.position.x, playerPosition.z - transform.position.z);
 
         // Zero offset would make the division below divide by zero.
-        if(v != Vector2.zero)
+        if(movement != Vector2.zero)
         {
-            var m = v.magnitude;
-            v /= m;
+            var distance = movement.magnitude;
+            movement /= distance;
             // Within one unit, speed shrinks with distance: 0.5 units away gives 5 instead of 10.
-            MovementHelper.Movement(rb, v, enemySpeed * Mathf.Min(m, 1f));
+            MovementHelper.Movement(rb, movement, enemySpeed * Mathf.Min(distance, 1f));
         }
     }
 
